@@ -1,4 +1,3 @@
-using UnityEngine.Rendering;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;

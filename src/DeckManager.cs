@@ -27,6 +27,7 @@ public class DeckManager : MonoBehaviour
 
 	public void GetStarterDeck()
 	{
+		MainManager.Instance.playersDeck.Clear();
 		foreach (Card thiscard in starterDeck)
 		{
 			GameObject newCard = Instantiate(cardPrefab, drawDeck.transform);

@@ -26,14 +26,14 @@ public class DeckDisplay : MonoBehaviour
 
     public void ShowDiscrad()
     {
-        OnOffDeck();
         DisplayCardsInDeck(discardDeck);
+        OnOffDeck();
     }
 
     public void ShowDead()
     {
-        OnOffDeck();
         DisplayCardsInDeck(deadDeck);
+        OnOffDeck();
     }
 
     /// <summary>
@@ -59,8 +59,8 @@ public class DeckDisplay : MonoBehaviour
         }
     }
     /// <summary>
-    /// Only adds slots and never clears the panel; the caller has to empty it first or the cards
-    /// show twice.
+    /// Only adds slots and never clears the panel; each Show method lists before OnOffDeck, so a
+    /// press that closes the panel destroys the new slots with the old ones.
     /// </summary>
     public void DisplayCardsInDeck(GameObject deck)
     {

@@ -167,8 +167,10 @@ public class PlayCard : MonoBehaviour
 
             }
 
+            // Only an action played through the mimic gets its ability; a dead mimic's code stays on
+            // the area.
+            ReadMimicAbility();
         }
-        ReadMimicAbility();
         ManaCountUpdate();
 
     }
@@ -298,12 +300,12 @@ public class PlayCard : MonoBehaviour
 
     void ReadMimicAbility()
     {
-        // r_dmgx2 repeats AttackEnemy with the same myAttack, so a red card hits twice.
-        if (currentMimicAbility == "r_dmgx2" && cardDisplay.card.color == Card.Color.Red)
+        // r_dmgx2 repeats AttackEnemy with the same myAttack, so a red attack card hits twice.
+        if (currentMimicAbility == "r_dmgx2" && cardDisplay.card.color == Card.Color.Red && cardDisplay.card.type == Card.Type.Attack)
         { AttackEnemy(); }
 
         else if (currentMimicAbility == "bex2" && cardDisplay.card.color == Card.Color.Red)
-        { blueCount++; 
+        { if(redCount!= 0 || blueCount < manaSlots){blueCount++;}
         if (redCount + blueCount > manaSlots) { redCount--; }
         }
 

@@ -109,19 +109,25 @@ public class RuleTests
     }
 
     [Fact]
-    public void MimicAbilitiesDoubleTheHitOrTheEsence()
+    public void MimicAbilitiesDoubleTheHitOrTheEsenceOfActionsOnly()
     {
         Level(1);
-        Place("Ledová stěna");
+        Card gift = Scenes.CardTypes.First(c => c.name == "Krvavý dar");
+        Hand.GetChild(0).GetComponent<CardDisplay>().card = gift;
+        Hand.GetChild(4).GetComponent<CardDisplay>().card = gift;
         Area.mimicAbility = "r_dmgx2";
+        Place("Úder");
         Drop("Úder");
         Assert.Equal(24, Foe.health);
+        Drop("Krvavý dar");
+        Assert.Equal((24, "0", "5"), (Foe.health, Text("RedCounter"), Text("BlueCounter")));
         Area.mimicAbility = "bex2";
-        Drop("Úder");
+        Esence("1", "4");
+        Drop("Krvavý dar");
         Assert.Equal(("0", "5"), (Text("RedCounter"), Text("BlueCounter")));
         Area.mimicAbility = "rex2";
-        Drop("Ledový šíp");
-        Assert.Equal(("2", "3"), (Text("RedCounter"), Text("BlueCounter")));
+        Drop("Ledová stěna");
+        Assert.Equal(("2", "3", "4"), (Text("RedCounter"), Text("BlueCounter"), Text("DiscardCount")));
         NoErrors();
     }
 

@@ -32,7 +32,7 @@ public static class Program
         switch (words.FirstOrDefault())
         {
             case "click":
-                Button button = Active(rest)?.GetComponent<Button>();
+                Button button = GameObject.Find(rest)?.GetComponent<Button>();
                 if (button == null || !button.enabled) { Console.WriteLine($"{rest}: no active, enabled button"); break; }
                 EventSystem.current?.SetSelectedGameObject(button.gameObject);
                 button.onClick.Invoke();
@@ -44,15 +44,15 @@ public static class Program
                 Host.PressKey(words[1]);
                 break;
             case "drop" when words.Length > 2 && int.TryParse(words[1], out int index):
-                Transform hand = Active("card-container")?.transform;
-                GameObject area = Active(string.Join(" ", words.Skip(2)));
+                Transform hand = GameObject.Find("card-container")?.transform;
+                GameObject area = GameObject.Find(string.Join(" ", words.Skip(2)));
                 if (hand == null || area == null || index < 0 || index >= hand.childCount) { Console.WriteLine("no such card or area"); break; }
                 Host.Guard(() => hand.GetComponent<CardContainer>().DropCard(hand.GetChild(index).GetComponent<PlayCard>(), area.transform));
                 break;
             case "hover" when words.Length > 1:
                 int childIndex = -1;
                 bool child = words.Length > 2 && int.TryParse(words[^1], out childIndex);
-                GameObject target = Active(child ? string.Join(" ", words[1..^1]) : rest);
+                GameObject target = GameObject.Find(child ? string.Join(" ", words[1..^1]) : rest);
                 if (child && target != null) { target = childIndex < target.transform.childCount ? target.transform.GetChild(childIndex).gameObject : null; }
                 if (target == null) { Console.WriteLine($"{rest}: nothing to hover"); break; }
                 Host.Hover(target);
@@ -61,7 +61,7 @@ public static class Program
                 Host.Hover(null);
                 break;
             case "set" when words.Length > 2 && float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value):
-                GameObject widget = Active(string.Join(" ", words[1..^1]));
+                GameObject widget = GameObject.Find(string.Join(" ", words[1..^1]));
                 if (widget?.GetComponent<Slider>() is Slider slider) { slider.value = value; }
                 else if (widget?.GetComponent<Toggle>() is Toggle toggle) { toggle.isOn = value != 0; }
                 else { Console.WriteLine("no active slider or toggle of that name"); }
@@ -81,8 +81,6 @@ public static class Program
             Host.Frame();
         }
     }
-
-    static GameObject Active(string name) => GameObject.Find(name);
 
     /// <summary>Prints the active texts, the visible cards by their holder, and the buttons that can be clicked.</summary>
     static void Show()

@@ -84,6 +84,7 @@ public class JobTests
         Level(1);
         Do("click Menu", "click MenuKonec");
         Assert.True(Host.quit);
+        NoErrors();
     }
 
     [Theory]

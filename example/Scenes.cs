@@ -192,7 +192,7 @@ public static class Scenes
         gm.manaSlots = 5;
         GameObject hand = Obj("card-container", board);
         hand.AddComponent<CardContainer>();
-        GameObject draw = Obj("Draw Deck", board, false), discard = Obj("Discard Deck", board, false), dead = Obj("Dead Deck", board);
+        GameObject draw = Obj("Draw Deck", board), discard = Obj("Discard Deck", board), dead = Obj("Dead Deck", board);
         gm.cardContainer = hand.transform;
         gm.drawDeck = draw.transform;
         gm.discardDeck = discard.transform;

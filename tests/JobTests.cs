@@ -215,10 +215,17 @@ public class JobTests
     }
 
     [Fact]
-    public void NoCardLeftLosesAndOpakovatReloadsTheLevel()
+    public void NoLivingCardLeftLosesAndOpakovatReloadsTheLevel()
     {
+        void KillHand() => Enumerable.Range(0, HandSize).Select(i => Hand.GetChild(i).GetComponent<PlayCard>()).ToList().ForEach(c => c.DieCard());
         Level(1);
-        foreach (PlayCard card in Enumerable.Range(0, HandSize).Select(i => Hand.GetChild(i).GetComponent<PlayCard>()).ToList()) { card.DieCard(); }
+        Place("Ledová stěna");
+        KillHand();
+        Do("click EndTurn");
+        Assert.Null(Obj("Prohra"));
+        Do("wait 1.1");
+        Assert.Equal((2, "0"), (HandSize, Text("DrawCount")));
+        KillHand();
         Do("click EndTurn");
         Assert.NotNull(Obj("Prohra"));
         Assert.Null(Obj("Vyhra"));

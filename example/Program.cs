@@ -82,13 +82,16 @@ public static class Program
         }
     }
 
-    /// <summary>Prints the active texts, the visible cards by their holder, and the buttons that can be clicked.</summary>
+    /// <summary>Prints the active texts, sliders, toggles and audio sources, the visible cards by their holder, and the buttons that can be clicked.</summary>
     static void Show()
     {
         foreach (GameObject go in Host.Live().Where(g => g.transform.parent?.GetComponent<CardDisplay>() == null))
         {
             string text = go.GetComponent<Text>()?.text ?? go.GetComponent<TMP_Text>()?.text;
             if (!string.IsNullOrEmpty(text)) { Console.WriteLine($"{go.name}: {text}"); }
+            if (go.GetComponent<Slider>() is Slider slider) { Console.WriteLine(FormattableString.Invariant($"{go.name}: {slider.value}")); }
+            if (go.GetComponent<Toggle>() is Toggle toggle) { Console.WriteLine($"{go.name}: " + (toggle.isOn ? "on" : "off")); }
+            if (go.GetComponent<AudioSource>() is AudioSource source) { Console.WriteLine(FormattableString.Invariant($"{go.name}: {source.clip?.name ?? "none"} {source.volume}")); }
             CardDisplay[] cards = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).GetComponent<CardDisplay>()).ToArray();
             if (cards.Length > 0 && cards.All(c => c != null) && go.activeInHierarchy)
             {

@@ -5,9 +5,9 @@ public class DeckDisplay_hover : MonoBehaviour
 {
     
 /// <summary>
-/// Flips this card's display on every frame the mouse stays over its collider.
+/// Flips this card's display once each time the mouse comes over its collider.
 /// </summary>
-private void OnMouseOver() {
+private void OnMouseEnter() {
 	GetComponent<CardDisplay>().OtocKartu();
 }
 

@@ -31,19 +31,12 @@ public class LvlManager : MonoBehaviour
             }
 
         
-        // The scene lookups run only when an enemy is assigned in the inspector; in scenes without
-        // one, gm, tutorialManager and enemyImage stay null.
-        if (enemy != null)
-        {
-            gm = GameObject.Find("GameManager").GetComponent<GameManager>();
-            enemy = GameObject.Find("Enemy").GetComponent<Enemy>();
-            tutorialManager = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
-            enemyImage = enemy.GetComponent<Image>();
+        // The scene lookups run whether or not an enemy is assigned in the inspector.
+        gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+        enemy = GameObject.Find("Enemy").GetComponent<Enemy>();
+        tutorialManager = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
+        enemyImage = enemy.GetComponent<Image>();
 
-            
-        }
-        // If enemy was not assigned, tutorialManager is still null here and this line throws when
-        // the tutorial should be hidden.
         if(skipTutorial || lvl!=0)
         {
              tutorialManager.gameObject.SetActive(false);

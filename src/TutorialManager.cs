@@ -259,14 +259,15 @@ public class TutorialManager : MonoBehaviour
                 
 
             }
-            else if (tutorialIndex == 11 && deadDeck.transform.childCount == 2)
+            else if (tutorialIndex == 13 && deadDeck.transform.childCount == 2)
             {
                 dialogOkno1.SetActive(true);
                 WriteDialog("Pokud nepřítel zaútočí na prázdné pole, jeden z mimiků v tvé ruce zemře...Doporučiji nasaďit bojovníka.");
                 ok.gameObject.SetActive(true);
                 tutorialIndex ++;
             }
-            else if (tutorialIndex == 13)
+            // OK on each dead-card warning closes it: the first at 12, the second at 15.
+            else if (tutorialIndex == 12 || tutorialIndex == 15)
             {
                 dialogOkno1.SetActive(false);
                 ok.gameObject.SetActive(false);

@@ -15,7 +15,8 @@ public class Line : MonoBehaviour
 
     private void Start()
     {
-        line.positionCount = 2;
+        // A line already set up by SetUpLine keeps its number of points.
+        if (points == null) { line.positionCount = 2; }
     }
     /// <summary>
     /// Has to be called before the first Update, which reads points and cannot run without it.

@@ -111,6 +111,21 @@ public class JobTests
         NoErrors();
     }
 
+    [Fact]
+    public void LvlManagerFindsTheEnemyAndTutorialWhenTheEnemyIsUnassigned()
+    {
+        Level(0);
+        MainManager.Instance.lvl = 3;
+        GameObject holder = new GameObject("LvlManager2");
+        holder.SetActive(false);
+        LvlManager unassigned = holder.AddComponent<LvlManager>();
+        unassigned.enemyTypeList = Get<LvlManager>("LvlManager").enemyTypeList;
+        unassigned.enemyAnimator = Foe.GetComponent<Animator>();
+        holder.SetActive(true);
+        Assert.Equal(("Vrana", null), (Foe.enemyType.name, Obj("TutorialManager")));
+        NoErrors();
+    }
+
     static bool Flipped(int i) => Hand.GetChild(i).GetComponent<CardDisplay>().otoceny;
 
     [Fact]
@@ -430,11 +445,11 @@ public class JobTests
         Menu();
         GameObject go = new GameObject("Line");
         go.AddComponent<LineRenderer>();
-        Transform[] points = { new GameObject("A").transform, new GameObject("B").transform };
+        Transform[] points = { new GameObject("A").transform, new GameObject("B").transform, new GameObject("C").transform };
         go.AddComponent<Line>().SetUpLine(points);
-        points[1].position = new Vector3(4, 5, 0);
+        points[2].position = new Vector3(4, 5, 0);
         Host.Frame();
-        Assert.Equal(5, go.GetComponent<LineRenderer>().GetPosition(1).y);
+        Assert.Equal(5, go.GetComponent<LineRenderer>().GetPosition(2).y);
 
         Jelen jelen = go.AddComponent<Jelen>();
         jelen.turn = 5;
@@ -454,7 +469,7 @@ public class JobTests
         Do("hover card-container 0");
         Assert.True(Flipped(0));
         Do("wait 0.02");
-        Assert.False(Flipped(0));
+        Assert.True(Flipped(0));
         NoErrors();
     }
 }

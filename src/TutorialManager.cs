@@ -5,8 +5,6 @@ using UnityEngine.UI;
 using UnityEngine;
 using TMPro;
 using System;
-using System.Reflection.Emit;
-using System;
 
 /// <summary>
 /// Guided first battle driven by tutorialIndex: Teorie handles negative values, Praxe handles zero
@@ -148,7 +146,7 @@ public class TutorialManager : MonoBehaviour
     
 
     /// <summary>
-    /// Never called in the shown code.
+    /// Nothing calls it.
     /// </summary>
     void HelpMe()
     {

@@ -118,7 +118,7 @@ public class Enemy : MonoBehaviour
                     // An AL of power 0 still deals its damage but leaves out the flash.
                     if (nextActionPower > 0)
                     {
-                        areaDisplay1.GetComponent<AreaDisplay>().StartCoroutine("MimicFlash");
+                        areaDisplay1.StartCoroutine("MimicFlash");
                     }
 
                 }
@@ -136,7 +136,7 @@ public class Enemy : MonoBehaviour
                     
                     areadisplay2.currentMimicHealth = areadisplay2.currentMimicHealth - nextActionPower;
                     areadisplay2.UpdateMimicHealth();
-                    areadisplay2.GetComponent<AreaDisplay>().StartCoroutine("MimicFlash");
+                    areadisplay2.StartCoroutine("MimicFlash");
                 }
                 else
                 {
@@ -151,7 +151,7 @@ public class Enemy : MonoBehaviour
                 {
                     areaDisplay1.currentMimicHealth = areaDisplay1.currentMimicHealth - nextActionPower;
                     areaDisplay1.UpdateMimicHealth();
-                    areaDisplay1.GetComponent<AreaDisplay>().StartCoroutine("MimicFlash");
+                    areaDisplay1.StartCoroutine("MimicFlash");
                 } 
                 else
                 {
@@ -162,7 +162,7 @@ public class Enemy : MonoBehaviour
                 {
                     areadisplay2.currentMimicHealth = areadisplay2.currentMimicHealth - nextActionPower;
                     areadisplay2.UpdateMimicHealth();
-                    areadisplay2.GetComponent<AreaDisplay>().StartCoroutine("MimicFlash");
+                    areadisplay2.StartCoroutine("MimicFlash");
                 }
                 else
                 {

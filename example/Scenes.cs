@@ -64,7 +64,7 @@ public static class Scenes
         return enemy;
     }
 
-    static Card Named(string name) => CardTypes.First(c => c.name == name);
+    public static Card Named(string name) => CardTypes.First(c => c.name == name);
 
     static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = "Untagged")
     {

@@ -19,7 +19,7 @@ public static class Play
     {
         Menu();
         MainManager.Instance.lvl = lvl;
-        MainManager.Instance.playersDeck.AddRange(Scenes.StarterDeck.Select(n => Scenes.CardTypes.First(c => c.name == n)));
+        MainManager.Instance.playersDeck.AddRange(Scenes.StarterDeck.Select(Scenes.Named));
         Do("click Zacit", "wait 1.1");
     }
 

@@ -112,7 +112,7 @@ public class RuleTests
     public void MimicAbilitiesDoubleTheHitOrTheEsenceOfActionsOnly()
     {
         Level(1);
-        Card gift = Scenes.CardTypes.First(c => c.name == "Krvavý dar");
+        Card gift = Scenes.Named("Krvavý dar");
         Hand.GetChild(0).GetComponent<CardDisplay>().card = gift;
         Hand.GetChild(4).GetComponent<CardDisplay>().card = gift;
         Area.mimicAbility = "r_dmgx2";
